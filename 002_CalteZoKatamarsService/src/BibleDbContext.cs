@@ -20,6 +20,7 @@ public class BibleDbContext : DbContext
     public DbSet<BibleWord> BibleWords { get; set; }
     public DbSet<BibleWordReferece> BibleWordRefereces { get; set; }
     public DbSet<Book> Books { get; set; }
+    public DbSet<Section> Sections { get; set; }
     public DbSet<BookStat> BookStats { get; set; }
     public DbSet<DailyBread> DailyBread { get; set; }
     public DbSet<DailyBreadReference> DailyBreadReferences { get; set; }

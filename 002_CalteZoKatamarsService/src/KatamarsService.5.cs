@@ -1,5 +1,4 @@
 using CalteZo.Katamars.Shared;
-using CalteZo.Katamars.HolyWeek.Service;
 using Microsoft.EntityFrameworkCore;
 using System.Linq.Expressions;
 
