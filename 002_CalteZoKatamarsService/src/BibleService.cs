@@ -11,17 +11,20 @@ namespace CalteZo.Katamars.Service;
 public class BibleService
 {
     /// <summary>
-    /// The word with its common Arabic spelling variants: the alef forms, ta marbuta and ha, alef
-    /// maqsura and ya. For example "ايمان" also gives "أيمان", "إيمان" and "آيمان".
+    /// The word with its common Arabic spelling variants: each alef form (أ إ آ ا), ta marbuta or
+    /// ha, alef maqsura or ya of the word swapped, one letter at a time, for the others of its
+    /// group. For example "ايمان" also gives "أيمان", "إيمان" and "آيمان".
     /// </summary>
     public static List<string> GetSimilarArabicWords(string word)
     {
         var words = new List<string> { word };
-        foreach (var forms in new[] { "أإآا", "ةه", "ىي" })
+        var groups = new[] { "أإآا", "ةه", "ىي" };
+        for (int i = 0; i < word.Length; i++)
         {
-            words = words.SelectMany(w => forms.Select(form => new string(w.Select(c => forms.Contains(c) ? form : c).ToArray())).Prepend(w)).Distinct().ToList();
+            var forms = groups.FirstOrDefault(g => g.Contains(word[i])) ?? string.Empty;
+            words.AddRange(forms.Select(form => word.Remove(i, 1).Insert(i, form.ToString())));
         }
-        return words;
+        return words.Distinct().ToList();
     }
 
     /// <summary>

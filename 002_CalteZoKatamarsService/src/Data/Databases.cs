@@ -19,7 +19,13 @@ public static class Databases
             {
                 if (context.Database.EnsureCreated())
                 {
-                    context.Database.ExecuteSqlRaw(File.ReadAllText(Path.ChangeExtension(context.Database.GetDbConnection().DataSource, ".sql")));
+                    // Run as a plain command: the scripts hold format templates such as {0}, which
+                    // ExecuteSqlRaw would read as parameter placeholders.
+                    var connection = context.Database.GetDbConnection();
+                    connection.Open();
+                    using var command = connection.CreateCommand();
+                    command.CommandText = File.ReadAllText(Path.ChangeExtension(connection.DataSource, ".sql"));
+                    command.ExecuteNonQuery();
                 }
             }
         }

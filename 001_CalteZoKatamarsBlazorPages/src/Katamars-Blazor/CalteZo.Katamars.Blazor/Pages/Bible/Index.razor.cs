@@ -323,7 +323,7 @@ namespace CalteZo.Katamars.Blazor.Pages.Bible
             return sb.ToString();
         }
 
-        private async Task<string> GetVerse(KatamarsOptions options, Bible verse, IEnumerable<BibleWord> words)
+        private async Task<string> GetVerse(KatamarsOptions options, CalteZo.Katamars.Shared.Bible verse, IEnumerable<BibleWord> words)
         {
             StringBuilder sb = new StringBuilder();
             string text, normalizedText;
@@ -402,7 +402,7 @@ namespace CalteZo.Katamars.Blazor.Pages.Bible
             return sb.ToString();
         }
 
-        private async Task AddLanguage(KatamarsOptions options, Bible verse, IEnumerable<BibleWord> words,
+        private async Task AddLanguage(KatamarsOptions options, CalteZo.Katamars.Shared.Bible verse, IEnumerable<BibleWord> words,
             string normalizedText, string text, LanguageFont languageSetting, StringBuilder sb)
         {
             // Each note word is found in the normalized text, and its word position is mapped onto

@@ -20,6 +20,17 @@ namespace CalteZo.Katamars.Blazor.Pages.Katamars
         protected KatamarsView view = KatamarsView.Katamars;
 
         /// <summary>
+        /// A route with a book opens the readings of its verse.
+        /// </summary>
+        protected override void OnParametersSet()
+        {
+            if (BookId > 0)
+            {
+                view = KatamarsView.VerseInReading;
+            }
+        }
+
+        /// <summary>
         /// Called back from the Calendars panel, which is rendered with the other panels, so the
         /// Rites, Synaxariums and Katamars references are already captured when an event is chosen.
         /// </summary>
@@ -92,6 +103,9 @@ namespace CalteZo.Katamars.Blazor.Pages.Katamars
             AddViewPanel(builder, 15, KatamarsView.VerseInReading, panel =>
             {
                 panel.OpenComponent<VerseInReadings>(0);
+                panel.AddAttribute(1, "BookId", BookId);
+                panel.AddAttribute(2, "ChapterNo", ChapterNo);
+                panel.AddAttribute(3, "VerseNo", FromVerse);
                 panel.CloseComponent();
             });
         }

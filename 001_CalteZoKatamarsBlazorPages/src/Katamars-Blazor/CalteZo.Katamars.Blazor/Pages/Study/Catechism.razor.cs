@@ -11,6 +11,7 @@ namespace CalteZo.Katamars.Blazor.Pages.Study
     /// Hand-built render tree for the sermon study page. Each selection loads the next level: a
     /// search picks the first category, and that picks its first sermon.
     /// </summary>
+    [Route("/study")]
     public class SermonsDictionaries : ComponentBase
     {
         protected KatamarsOptions options = new KatamarsOptions();
