@@ -72,16 +72,20 @@ public class BiblePageTests : PageTestContext
         {
             if (!context.Bible.Any(b => b.BookId == 1 && b.ChapterNo == 3))
             {
-                context.Bible.Add(new Bible { BookId = 1, ChapterNo = 3, VerseNo = 1, Arabic = "a bb c d", ArabicNormalized = "a bb c d" });
-                context.BibleWords.Add(new BibleWord { BookId = 1, ChapterNo = 3, VerseNo = 1, LanguageId = (int)Languages.Arabic, Word = "c", Description = "note" });
+                // Coptic letters sort after the Arabic words of the other tests.
+                context.Bible.Add(new Bible { BookId = 1, ChapterNo = 3, VerseNo = 1, Arabic = "ⲁ ⲃⲃ ⲅ ⲇ", ArabicNormalized = "ⲁ ⲃⲃ ⲅ ⲇ" });
+                var word = new BibleWord { BookId = 1, ChapterNo = 3, VerseNo = 1, LanguageId = (int)Languages.Arabic, Word = "ⲅ", Description = "note" };
+                context.BibleWords.Add(word);
+                context.SaveChanges();
+                context.BibleWordRefereces.Add(new BibleWordReferece { BibleWordId = word.Id, BookId = 1, ChapterNo = 3, VerseNo = 1, RefText = "تك 3: 1" });
                 context.SaveChanges();
             }
         }
 
         var page = RenderChapter(1, 3);
 
-        page.WaitForAssertion(() => Assert.Contains("a bb <a", page.Markup));
-        Assert.Contains(">c</a> d</span>", page.Markup);
+        page.WaitForAssertion(() => Assert.Contains("ⲁ ⲃⲃ <a", page.Markup));
+        Assert.Contains(">ⲅ</a> ⲇ</span>", page.Markup);
     }
 
     [Fact]

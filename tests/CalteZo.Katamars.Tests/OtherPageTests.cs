@@ -19,7 +19,7 @@ public class OtherPageTests : PageTestContext
         page.Find("input[type=text]").KeyDown("Enter");
         page.WaitForAssertion(() => Assert.Contains("قرية في اليهودية", page.Markup));
 
-        foreach (var (tile, text) in new[] { (Resources.Dictionary, "الإنسان الأول"), (Resources.BibleWords, "ἀρχή"), (Resources.BibleSubjects, "اليوم الأول"), (Resources.Theology, "مثلث الأقانيم") })
+        foreach (var (tile, text) in new[] { (Resources.Dictionary, "الإنسان الأول"), (Resources.BibleWords, "ἀρχή"), (Resources.BibleSubjects, "اليوم الأول"), (Resources.Theology, "اتحاد اللاهوت بالناسوت") })
         {
             page.FindAll("div.small-box").First(d => d.TextContent.Contains(tile)).Click();
             page.WaitForAssertion(() => Assert.Contains(text, page.Markup));

@@ -80,11 +80,11 @@ namespace CalteZo.Katamars.Blazor.Pages.Bible
 
             Uri uri = NavigationManager.ToAbsoluteUri(NavigationManager.Uri);
             var menuVisibilty = true;
-            // Any value that parses as a bool hides the menu, whether it reads true or false. A
-            // missing, empty or unparsable value leaves the menu visible.
+            // Only a value that parses as true hides the menu. A missing, empty, unparsable or
+            // false value leaves the menu visible.
             if (QueryHelpers.ParseQuery(uri.Query).TryGetValue("hideMenu", out var hiddenMenu) &&
                     !string.IsNullOrEmpty(hiddenMenu) &&
-                    bool.TryParse(hiddenMenu, out var visibilty))
+                    bool.TryParse(hiddenMenu, out var visibilty) && visibilty)
             {
                 menuVisibilty = false;
             }
@@ -125,10 +125,12 @@ namespace CalteZo.Katamars.Blazor.Pages.Bible
         protected override async Task OnAfterRenderAsync(bool firstRender)
         {
             // Runs only after the first render. It saves the options, then reloads the chapter and
-            // the commentary. The audio and popover JS calls need the rendered elements.
+            // the commentary and renders them. The audio and popover JS calls need the rendered
+            // elements.
             if (firstRender)
             {
                 await RefreshDisplayAsync();
+                StateHasChanged();
             }
         }
 
@@ -238,6 +240,7 @@ namespace CalteZo.Katamars.Blazor.Pages.Bible
             // Selects the first book of the chosen testament and shows its introduction, chapter
             // 0.
             options.BookId = books.FirstOrDefault(i => i.Testament == (int)options.Testament).BookId;
+            LoadChapters();
             options.ChapterNo = 0;
             await RefreshDisplayAsync();
         }
@@ -455,9 +458,8 @@ namespace CalteZo.Katamars.Blazor.Pages.Bible
                 // Adding 1 skips the space that follows the word.
                 index = i.Start + i.Length + 1;
             });
-            // The remaining text is appended only when more than one character is left after the
-            // last word.
-            if (index < text.Length - 1)
+            // The remaining text is appended whenever any is left after the last word.
+            if (index < text.Length)
             {
                 textParts.Add(text.Substring(index, text.Length - index).Trim());
             }
@@ -523,8 +525,8 @@ namespace CalteZo.Katamars.Blazor.Pages.Bible
             options.Testament = bookId > 46 ? Testaments.NewTestament : Testaments.OldTestament;
             options.BookId = bookId;
             options.ChapterNo = 0;
-            // Only reloads the chapter. The options are not saved and the chapter list is not
-            // rebuilt here.
+            // Rebuilds the chapter list and reloads the chapter. The options are not saved here.
+            LoadChapters();
             await GetChapterAsync();
         }
     }
