@@ -1,5 +1,8 @@
 using Bunit;
+using CalteZo.Katamars.Blazor;
 using CalteZo.Katamars.Shared;
+using Microsoft.AspNetCore.Components;
+using Microsoft.Extensions.DependencyInjection;
 using Xunit;
 using KatamarsIndex = CalteZo.Katamars.Blazor.Pages.Katamars.Index;
 
@@ -93,7 +96,8 @@ public class KatamarsPageTests : PageTestContext
     [Fact]
     public void OpensTheReadingsOfTheVerseOfTheRoute()
     {
-        page = Render<KatamarsIndex>(p => p.Add(c => c.BookId, 1).Add(c => c.ChapterNo, 1).Add(c => c.FromVerse, 4));
+        Services.GetRequiredService<NavigationManager>().NavigateTo("/katamars/1/1/4");
+        page = Render<Routes>().FindComponent<KatamarsIndex>();
 
         page.WaitForAssertion(() => Assert.Contains("تك 1: 4-2: 2", Panel(5).InnerHtml));
         Assert.Contains("تك 1: 1-5", Panel(5).InnerHtml);

@@ -47,22 +47,23 @@ public class OtherPageTests : PageTestContext
     {
         var page = Render<MediaIndex>();
         page.WaitForAssertion(() => Assert.Contains("لحن أومونوجينيس", page.Markup));
-        Assert.Contains("ألحان الخماسين", page.Markup);
-        page.FindAll("select")[1].Change("3");
-        page.WaitForAssertion(() => Assert.DoesNotContain("لحن أومونوجينيس", page.Markup));
-
-        page.FindAll("span").First(s => s.TextContent == "لحن فاي إيتاف إنف").Click();
-        Assert.Equal("/audio/Hymns/FaiEtafenf.mp3", JSCalls("katamars.playAudioFile").Last()[2]);
 
         page.FindAll("button").First(b => b.TextContent == Resources.AudiosSettings).Click();
         page.FindAll("input[type=radio]")[3].Change(MediaPathOptions.InMemory.ToString());
         page.Find("input.form-control[placeholder]").Change("/my-media");
         page.Find("form").Submit();
+        page.FindAll("span").First(s => s.TextContent == "لحن أومونوجينيس").Click();
+        Assert.Equal("/audio/Hymns/Omonogenis.mp3", JSCalls("katamars.playAudioFile").Last()[2]);
+
+        // The saved settings are used the next time the audios are shown.
         page.FindAll("div.small-box")[1].Click();
         page.WaitForAssertion(() => Assert.Contains("الكنيسة المعلقة", page.Markup));
         page.FindAll("div.small-box")[0].Click();
-        page.WaitForAssertion(() => page.FindAll("span").First(s => s.TextContent == "لحن أومونوجينيس").Click());
-        Assert.Equal("/my-media/Hymns/Omonogenis.mp3", JSCalls("katamars.playAudioFile").Last()[2]);
+        page.WaitForAssertion(() => Assert.Contains("ألحان الخماسين", page.Markup));
+        page.FindAll("select")[1].Change("3");
+        page.WaitForAssertion(() => Assert.DoesNotContain("لحن أومونوجينيس", page.Markup));
+        page.FindAll("span").First(s => s.TextContent == "لحن فاي إيتاف إنف").Click();
+        Assert.Equal("/my-media/Hymns/FaiEtafenf.mp3", JSCalls("katamars.playAudioFile").Last()[2]);
 
         page.FindAll("div.small-box")[2].Click();
         page.WaitForAssertion(() => Assert.Contains("src=\"/images/Maps.png\" alt=\"رحلة الخروج\"", page.Markup));

@@ -7,7 +7,7 @@ namespace CalteZo.Katamars.Blazor.Pages.Katamars
 {
     [Route("/")]
     [Route("/home/katamars")]
-    [Route("/katamars/{bookId?}/{chapterno?}/{fromverse?}/{toverse?}")]
+    [Route("/katamars/{bookId:int?}/{chapterno:int?}/{fromverse:int?}/{toverse:int?}")]
     public class Index : ComponentBase
     {
         protected Synaxariums? Synaxariums;

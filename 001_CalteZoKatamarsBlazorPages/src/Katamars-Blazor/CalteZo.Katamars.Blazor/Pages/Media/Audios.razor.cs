@@ -36,6 +36,12 @@ public partial class Audios
         await SearchAsync();
     }
 
+    protected override void OnAfterRender(bool firstRender)
+    {
+        // The settings button is shown once the first render has set the audioSettings reference.
+        if (firstRender) StateHasChanged();
+    }
+
     protected async Task<string> GetAudioBaseUrl()
     {
         audioPathBase = await Service!.GetKatamarsAudioPathAsync();

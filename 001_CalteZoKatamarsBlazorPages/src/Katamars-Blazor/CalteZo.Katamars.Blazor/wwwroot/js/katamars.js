@@ -1,8 +1,12 @@
 // The calls the pages make through IJSRuntime ("katamars.<name>").
 window.katamars = {
     playAudioFile: function (playerId, sourceId, path, autoplay) {
-        document.getElementById(sourceId).src = path;
         var player = document.getElementById(playerId);
+        // The Bible page also calls this before its first render, when there is no player yet.
+        if (!player) {
+            return;
+        }
+        document.getElementById(sourceId).src = path;
         player.load();
         if (autoplay === true || autoplay === "true") {
             player.play();
