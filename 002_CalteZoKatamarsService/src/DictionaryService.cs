@@ -226,9 +226,7 @@ namespace CalteZo.Katamars.Service
         {
             using (var context = new DictionariesDbContext())
             {
-                // The plain Contains on the raw filter runs first. The similar-spelling OR added
-                // below is ANDed onto it, so a row must contain the exact filter text to match.
-                var data = context.Theology.Where(b => (filter == null || filter == "" || b.Words.Contains(filter))).OrderBy(b => b.Words).Select(b => new Theology() { Id = b.Id, Words = b.Words });
+                var data = context.Theology.OrderBy(b => b.Words).Select(b => new Theology() { Id = b.Id, Words = b.Words });
 
                 if (!string.IsNullOrEmpty(filter))
                 {

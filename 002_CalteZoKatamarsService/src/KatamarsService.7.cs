@@ -10,7 +10,7 @@ public partial class KatamarsService
 {
     /// <summary>
     /// Returns null when no detail row matches both the rite and the language. Hymns are matched on
-    /// the detail row's Id, not on the rite enum value.
+    /// the detail row's rite.
     /// </summary>
     public async Task<RiteInfo> GetRiteAsync(string language, Shared.Rites rite)
     {
@@ -18,10 +18,10 @@ public partial class KatamarsService
 
         return await context.RiteDetails.Where(rd => rd.RiteId == (int)rite && rd.Language == language).Select(rd => new RiteInfo
         {
-            Id = rd.Id,
+            Id = rd.RiteId,
             Title = rd.Title,
             Description = rd.Description,
-            RiteHymns = context.RiteHymns.Where(rh => rh.RiteId == rd.Id).Select(rh => new RiteHymn
+            RiteHymns = context.RiteHymns.Where(rh => rh.RiteId == rd.RiteId).Select(rh => new RiteHymn
             {
                 Id = rh.Id,
                 Title = context.RiteHymnDetails.Where(i => i.RiteHymnId == rh.Id && i.Language == language).Select(i => i.Title).FirstOrDefault(),
@@ -37,10 +37,10 @@ public partial class KatamarsService
         // Hymn titles are first read in English, then replaced below.
         var rites = await context.RiteDetails.Where(rd => rd.Language == language).Select(rd => new RiteInfo
         {
-            Id = rd.Id,
+            Id = rd.RiteId,
             Title = rd.Title,
             Description = rd.Description,
-            RiteHymns = context.RiteHymns.Where(rh => rh.RiteId == rd.Id).Select(rh => new RiteHymn
+            RiteHymns = context.RiteHymns.Where(rh => rh.RiteId == rd.RiteId).Select(rh => new RiteHymn
             {
                 Id = rh.Id,
                 Title = context.RiteHymnDetails.Where(i => i.RiteHymnId == rh.Id && i.Language == "English").FirstOrDefault()!.Title,

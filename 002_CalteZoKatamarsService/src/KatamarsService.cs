@@ -97,15 +97,14 @@ public partial class KatamarsService
                 readings.Info = info.Info;
             }
             // Mansi Sundays take their title from the "MansiSunday" resource; any other Sunday
-            // keeps whatever Title the new KatamarsReadings already holds, so the else branch
-            // changes nothing.
+            // takes the title of its ReadingInfo row.
             if (copticDate.Month == CopticMonth.Mansi)
             {
                 readings.Title = await GetResourceAsync("MansiSunday", language);
             }
             else
             {
-                readings.Title = readings.Title;
+                readings.Title = info.Title;
             }
 
 

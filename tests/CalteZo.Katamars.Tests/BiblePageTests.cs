@@ -36,7 +36,7 @@ public class BiblePageTests : PageTestContext
         page.WaitForAssertion(() => Assert.Contains("أول أسفار موسى الخمسة. <br/>", page.Markup));
 
         page.FindAll("button").First(b => b.TextContent == Resources.CopyLink).Click();
-        Assert.Contains(JSCalls("katamars.copyStringToClipboard"), a => (string)a[0] == "http://bible.example/Bible/1/0/0/0");
+        Assert.Contains(JSCalls("katamars.copyStringToClipboard"), a => (string)a[0] == "http://localhost/Bible/1/0/0/0");
     }
 
     [Fact]
@@ -104,6 +104,19 @@ public class BiblePageTests : PageTestContext
         page.WaitForAssertion(() => page.FindAll("span.list-item").First(s => s.TextContent == "رسالة يوحنا الرسول الأولى").Click());
         page.WaitForAssertion(() => Assert.Contains("رسالة المحبة.", page.Markup));
         Assert.Equal(2, ChapterOptions());
+    }
+
+    [Fact]
+    public void ShowsTheCommentaryOfABookPickedFromTheDirectory()
+    {
+        var page = RenderChapter(1, 1);
+        page.WaitForAssertion(() => Assert.Contains("قبل كل زمان كان الله", page.Markup));
+
+        page.FindAll("button").First(b => b.TextContent == Resources.BookDirectory).Click();
+        page.WaitForAssertion(() => page.FindAll("span.list-item").First(s => s.TextContent == "إنجيل يوحنا").Click());
+
+        page.WaitForAssertion(() => Assert.Contains("إنجيل يوحنا هو إنجيل لاهوت المسيح.", page.Markup));
+        Assert.DoesNotContain("قبل كل زمان كان الله", page.Markup);
     }
 
     [Fact]

@@ -32,7 +32,8 @@ public class DictionaryServiceTests
         Assert.Contains("اليوم الأول", headerDescription);
         Assert.Contains("ودعا الله النور نهارا", headerDescription);
 
-        var theology = Assert.Single(await service.GetTheologyAsync("التجسد", 10));
+        // "ألتجسد" is spelt with a hamza the stored "التجسد" does not have.
+        var theology = Assert.Single(await service.GetTheologyAsync("ألتجسد", 10));
         Assert.Equal("<p>اتحاد اللاهوت بالناسوت في شخص المسيح.</p>", await service.GetTheologyDescriptionAsync(theology.Id));
     }
 

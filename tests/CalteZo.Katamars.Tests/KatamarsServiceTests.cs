@@ -32,6 +32,12 @@ public class KatamarsServiceTests
         Assert.Equal("صلاة باكر", rite.Title);
         Assert.Equal("مقدمة صلاة باكر", Assert.Single(rite.RiteHymns).Title);
 
+        // The English detail rows' ids are not their rites' ids.
+        var nativity = (await service.GetRitesAsync("English", languages))[0];
+        Assert.Equal(1, nativity.Id);
+        Assert.Equal(new[] { "Epouro", "Tenoweh Ensok" }, nativity.RiteHymns.Select(h => h.Title).Order());
+        Assert.Equal(2, (await service.GetRiteAsync("English", (Rites)nativity.Id)).RiteHymns.Count);
+
         var agpya = await service.GetAgpyaRite("Arabic", languages);
         Assert.StartsWith("<div dir=\"rtl\"", agpya[0].Description);
         Assert.Contains("الفرايحي. <br/>", agpya[0].Description);
@@ -172,6 +178,9 @@ public class KatamarsServiceTests
         var pentecost = await service.GetKatamarsReadingsByLanguageAsync(new DateTime(2025, 6, 8), "english");
         Assert.True(pentecost.IsPentecostWorship);
         Assert.Equal(3, pentecost.PentecostReadings.Count);
+
+        var sunday = await service.GetKatamarsReadingsByLanguageAsync(new DateTime(2025, 9, 14), "english");
+        Assert.Equal("The first Sunday of Tout", sunday.Title);
 
         var mansiSunday = await service.GetKatamarsReadingsByLanguageAsync(new DateTime(2025, 9, 7), "english");
         Assert.Equal("The Sunday of the little month", mansiSunday.Title);

@@ -303,7 +303,7 @@ namespace CalteZo.Katamars.Blazor.Pages.Bible
         {
             // The link always covers the whole chapter; the verse range 0/0 is written whatever
             // range is currently shown.
-            var URL = "http://bible.example/Bible/" + options.BookId.ToString() + "/"
+            var URL = NavigationManager.BaseUri + "Bible/" + options.BookId.ToString() + "/"
                 + options.ChapterNo.ToString() + "/0/0";
             await JS.InvokeVoidAsync("katamars.copyStringToClipboard", URL);
         }
@@ -525,9 +525,9 @@ namespace CalteZo.Katamars.Blazor.Pages.Bible
             options.Testament = bookId > 46 ? Testaments.NewTestament : Testaments.OldTestament;
             options.BookId = bookId;
             options.ChapterNo = 0;
-            // Rebuilds the chapter list and reloads the chapter. The options are not saved here.
+            // Rebuilds the chapter list, then saves the options and reloads the chapter and its commentary.
             LoadChapters();
-            await GetChapterAsync();
+            await RefreshDisplayAsync();
         }
     }
 }
