@@ -525,7 +525,8 @@ namespace CalteZo.Katamars.Blazor.Pages.Bible
             options.Testament = bookId > 46 ? Testaments.NewTestament : Testaments.OldTestament;
             options.BookId = bookId;
             options.ChapterNo = 0;
-            // Rebuilds the chapter list, then saves the options and reloads the chapter and its commentary.
+            // Rebuilds the chapter list, then saves the options and reloads the chapter and its
+            // commentary.
             LoadChapters();
             await RefreshDisplayAsync();
         }
