@@ -146,10 +146,10 @@ namespace CalteZo.Katamars.Service
 
             using (var context = new BibleDbContext())
             {
-                var entity = await context.BibleWords.Where(t => t.Id == id).FirstOrDefaultAsync();
+                var entity = await context.BibleWords.Where(t => t.Id == id).FirstOrDefaultAsync() ?? new BibleWord();
                 // Only the first reference of the word is quoted. The reference is a single verse,
                 // so the From and To chapter and verse are set to the same values.
-                var reading = await context.BibleWordRefereces.Where(r => r.BibleWordId == id).Select(r => new Reading() { BookId = r.BookId, FromChapterNo = r.ChapterNo, ToChapterNo = r.ChapterNo, RefText = r.RefText, ToVerseNo = r.VerseNo, FromVerseNo = r.VerseNo, Id = id }).FirstOrDefaultAsync();
+                var reading = await context.BibleWordRefereces.Where(r => r.BibleWordId == id).Select(r => new Reading() { BookId = r.BookId, FromChapterNo = r.ChapterNo, ToChapterNo = r.ChapterNo, RefText = r.RefText, ToVerseNo = r.VerseNo, FromVerseNo = r.VerseNo, Id = id }).FirstOrDefaultAsync() ?? new Reading();
                 // BookSymbolEN is filled from the English book name so that GetBibleReadingsAsync
                 // can resolve the passage. It stays null when the book id has no match.
                 reading.BookSymbolEN = await context.Books.Where(b => b.BookId == reading.BookId).Select(b => b.BookName).FirstOrDefaultAsync();

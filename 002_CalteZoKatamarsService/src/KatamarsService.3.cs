@@ -293,9 +293,9 @@ public partial class KatamarsService
 		KatamarsReading output = new KatamarsReading();
 		output.Verses = new List<Verse>();
 		using KatamarsDbContext katamarsContext = new();
-		var readings = katamarsContext.PsalmReadings.Where(r => r.Id == readingId).FirstOrDefault();
-		// A chapter number of 0 or an empty verse list skips that slot; a missing row makes
-		// readings null here.
+		var readings = katamarsContext.PsalmReadings.Where(r => r.Id == readingId).FirstOrDefault() ?? new PsalmReading();
+		// A chapter number of 0 or an empty verse list skips that slot; a missing row gives an
+		// empty reading.
 		if (readings.ChapterNo1 > 0 && !string.IsNullOrEmpty(readings.Verses1))
 		{
 			var verses1 = readings.Verses1.Split(',').ToList();

@@ -1,4 +1,5 @@
 using CalteZo.Katamars.Service;
+using CalteZo.Katamars.Shared;
 using Xunit;
 
 namespace CalteZo.Katamars.Tests;
@@ -26,6 +27,15 @@ public class DictionaryServiceTests
         Assert.Contains("ἀρχή", wordDescription);
         Assert.Contains("تك 1: 1", wordDescription);
         Assert.Contains("في البدء خلق الله السماوات والأرض.", wordDescription);
+        // A word with no reference rows, and an unknown word, are described without a passage.
+        var lone = new BibleWord { BookId = 1, ChapterNo = 9, VerseNo = 1, LanguageId = (int)Languages.Arabic, Word = "ⲭ", Greek = "χ" };
+        using (var context = new BibleDbContext())
+        {
+            context.BibleWords.Add(lone);
+            context.SaveChanges();
+        }
+        Assert.Contains(">χ</p>", await service.GetBibleWordDescriptionAsync(lone.Id, options));
+        Assert.DoesNotContain("ἀρχή", await service.GetBibleWordDescriptionAsync(0, options));
 
         var header = Assert.Single(await service.GetBibleHeadersAsync("الخليقة", 10));
         var headerDescription = await service.GetBibleHeaderDescriptionAsync(header.Id, options);

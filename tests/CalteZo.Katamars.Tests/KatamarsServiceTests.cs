@@ -185,5 +185,15 @@ public class KatamarsServiceTests
         var mansiSunday = await service.GetKatamarsReadingsByLanguageAsync(new DateTime(2025, 9, 7), "english");
         Assert.Equal("The Sunday of the little month", mansiSunday.Title);
         Assert.Null(mansiSunday.Morning);
+
+        // 10 Kiahk names a morning psalm that has no row.
+        using (var context = new KatamarsDbContext())
+        {
+            context.YearReadings.Add(new YearReading { Month = 4, Day = 10, LitergyApraksees = 1, LitergyKathilycon = 2, LitergyPolis = 3, MorningPsalm = 99, MorningGospel = 6, VesporPsalm = 2, VesporGospel = 5, LitergyPsalm = 3, LitergyGospel = 4 });
+            context.SaveChanges();
+        }
+        var day = await service.GetKatamarsReadingsByLanguageAsync(new DateTime(2024, 12, 19), "english");
+        Assert.Empty(day.MorningPsalm.Verses);
+        Assert.Equal("Ps 2: 1,2, 1: 3", day.VesperPsalm.Reference);
     }
 }
