@@ -78,6 +78,9 @@ public class BiblePageTests : PageTestContext
                 context.BibleWords.Add(word);
                 context.SaveChanges();
                 context.BibleWordRefereces.Add(new BibleWordReferece { BibleWordId = word.Id, BookId = 1, ChapterNo = 3, VerseNo = 1, RefText = "تك 3: 1" });
+                // The note's word is also the end of the verse's first word.
+                context.Bible.Add(new Bible { BookId = 1, ChapterNo = 3, VerseNo = 2, Arabic = "ⲁⲃ ⲃ ⲅ", ArabicNormalized = "ⲁⲅ ⲃ ⲅ" });
+                context.BibleWords.Add(new BibleWord { BookId = 1, ChapterNo = 3, VerseNo = 2, LanguageId = (int)Languages.Arabic, Word = "ⲃ", Description = "note" });
                 context.SaveChanges();
             }
         }
@@ -86,6 +89,8 @@ public class BiblePageTests : PageTestContext
 
         page.WaitForAssertion(() => Assert.Contains("ⲁ ⲃⲃ <a", page.Markup));
         Assert.Contains(">ⲅ</a> ⲇ</span>", page.Markup);
+        Assert.Contains("ⲁⲃ <a", page.Markup);
+        Assert.Contains(">ⲃ</a> ⲅ</span>", page.Markup);
     }
 
     [Fact]

@@ -2,6 +2,7 @@ using Bunit;
 using CalteZo.Katamars.Blazor.Pages.Study;
 using CalteZo.Katamars.Shared;
 using Xunit;
+using BibleIndex = CalteZo.Katamars.Blazor.Pages.Bible.Index;
 using DictionaryIndex = CalteZo.Katamars.Blazor.Pages.Dictionary.Index;
 using MediaIndex = CalteZo.Katamars.Blazor.Pages.Media.Index;
 
@@ -45,6 +46,7 @@ public class OtherPageTests : PageTestContext
     [Fact]
     public void PlaysAudiosWithTheSavedSettingsAndShowsPicturesAndMaps()
     {
+        LeaveOutCustomAudioUrl();
         var page = Render<MediaIndex>();
         page.WaitForAssertion(() => Assert.Contains("لحن أومونوجينيس", page.Markup));
 
@@ -64,6 +66,18 @@ public class OtherPageTests : PageTestContext
         page.WaitForAssertion(() => Assert.DoesNotContain("لحن أومونوجينيس", page.Markup));
         page.FindAll("span").First(s => s.TextContent == "لحن فاي إيتاف إنف").Click();
         Assert.Equal("/my-media/Hymns/FaiEtafenf.mp3", JSCalls("katamars.playAudioFile").Last()[2]);
+
+        // The custom Azure storage option with no CustomAudioUrl set plays from the site's root.
+        page.FindAll("button").First(b => b.TextContent == Resources.AudiosSettings).Click();
+        page.FindAll("input[type=radio]")[2].Change(MediaPathOptions.CustomAzureStorage.ToString());
+        page.Find("form").Submit();
+        page.FindAll("div.small-box")[1].Click();
+        page.WaitForAssertion(() => Assert.Contains("الكنيسة المعلقة", page.Markup));
+        page.FindAll("div.small-box")[0].Click();
+        page.WaitForAssertion(() => page.FindAll("span").First(s => s.TextContent == "لحن أومونوجينيس").Click());
+        Assert.Equal("/Hymns/Omonogenis.mp3", JSCalls("katamars.playAudioFile").Last()[2]);
+        var bible = Render<BibleIndex>(p => p.Add(c => c.BookId, 1).Add(c => c.ChapterNo, 1));
+        bible.WaitForAssertion(() => Assert.Equal("/HollyBible/Genesis/1.mp3", JSCalls("katamars.playAudioFile").Last()[2]));
 
         page.FindAll("div.small-box")[2].Click();
         page.WaitForAssertion(() => Assert.Contains("src=\"/images/Maps.png\" alt=\"رحلة الخروج\"", page.Markup));

@@ -1,6 +1,7 @@
 using Bunit;
 using CalteZo.Katamars.Blazor;
 using CalteZo.Katamars.Service;
+using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
 
 namespace CalteZo.Katamars.Tests;
@@ -28,6 +29,12 @@ public abstract class PageTestContext : BunitContext
         Services.AddScoped<StudyService>();
         Services.AddScoped<OptionService>();
     }
+
+    /// <summary>
+    /// The site's settings with no CustomAudioUrl entry at all.
+    /// </summary>
+    protected void LeaveOutCustomAudioUrl() => Services.AddSingleton<IConfiguration>(new ConfigurationBuilder()
+        .AddConfiguration(TestDatabase.Configuration).AddInMemoryCollection(new Dictionary<string, string?> { ["CustomAudioUrl"] = null }).Build());
 
     protected IEnumerable<object[]> JSCalls(string identifier) =>
         JSInterop.Invocations.Where(i => i.Identifier == identifier).Select(i => i.Arguments.ToArray());

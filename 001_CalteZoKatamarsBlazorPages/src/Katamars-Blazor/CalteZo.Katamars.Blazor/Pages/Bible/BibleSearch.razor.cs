@@ -68,7 +68,9 @@ public class BibleSearch : ComponentBase
         // Only books that are both visible and ticked are sent. Books ticked under an earlier
         // section but hidden now are left out.
         model.Books = filterBook.Where(i => i.IsSelected).Select(i => i.BookId).ToList();
+        searching = true;
         result = await Service.SearchAsync(model, apiEndpoint);
+        searching = false;
     }
     protected void CheckAll()
     {

@@ -144,7 +144,7 @@ namespace CalteZo.Katamars.Blazor.Pages.Bible
                 (options.MediaPathOption == MediaPathOptions.Automatic &&
                  !string.IsNullOrEmpty(Configuration["CustomAudioUrl"])))
             {
-                audioPathBase = Configuration["CustomAudioUrl"];
+                audioPathBase = Configuration["CustomAudioUrl"] ?? "";
             }
             else if (options.MediaPathOption == MediaPathOptions.InMemory)
             {
@@ -411,8 +411,8 @@ namespace CalteZo.Katamars.Blazor.Pages.Bible
             // Each note word is found in the normalized text, and its word position is mapped onto
             // the displayed text. Example: normalized "a bb c" with word "c" gives preText "a bb
             // ", which splits into 3 parts, so the word index is 2. The third space-separated
-            // token of text is then located by its first occurrence. A word not found keeps
-            // WordIndex -1 and gets no link.
+            // token of text then starts after the first two tokens and their spaces. A word not
+            // found keeps WordIndex -1 and gets no link.
             var index = 0;
             var wordIdx = 0;
             foreach (var word in words)
@@ -431,7 +431,7 @@ namespace CalteZo.Katamars.Blazor.Pages.Bible
                         wordIdx = preText.Split(' ').Length - 1;
                     }
                     var verseParts = text.Split(' ').ToList();
-                    var charStart = text.IndexOf(verseParts[wordIdx]);
+                    var charStart = verseParts.Take(wordIdx).Sum(p => p.Length + 1);
                     start = charStart + verseParts[wordIdx].Length;
                     
                     word.WordIndex = wordIdx;

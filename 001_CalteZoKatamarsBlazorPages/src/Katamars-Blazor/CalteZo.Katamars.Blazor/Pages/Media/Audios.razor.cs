@@ -49,7 +49,7 @@ public partial class Audios
         // uses CustomMediaPath; otherwise the service path is kept.
         if (options!.MediaPathOption == 2 ||
             (options.MediaPathOption == 0 && !string.IsNullOrEmpty(Configuration!["CustomAudioUrl"])))
-            audioPathBase = Configuration!["CustomAudioUrl"];
+            audioPathBase = Configuration!["CustomAudioUrl"] ?? "";
         else if (options!.MediaPathOption == 3) audioPathBase = options.CustomMediaPath ?? "";
 
         // The trailing slash lets e.Path be appended directly, so "media" plus "a.mp3" gives

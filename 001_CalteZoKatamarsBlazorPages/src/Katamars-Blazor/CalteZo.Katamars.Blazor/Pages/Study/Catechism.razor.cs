@@ -68,6 +68,10 @@ namespace CalteZo.Katamars.Blazor.Pages.Study
             {
                 await GetDescriptionAsync(subList.First().Id);
             }
+            else
+            {
+                description = string.Empty;
+            }
         }
 
         protected async Task GetDescriptionAsync(int id)
