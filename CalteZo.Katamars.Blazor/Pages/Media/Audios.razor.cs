@@ -45,12 +45,12 @@ public partial class Audios
     protected async Task<string> GetAudioBaseUrl()
     {
         audioPathBase = await Service!.GetKatamarsAudioPathAsync();
-        // Option 2 always uses CustomAudioUrl, option 0 uses it only when it is set, and option 3
-        // uses CustomMediaPath; otherwise the service path is kept.
-        if (options!.MediaPathOption == 2 ||
-            (options.MediaPathOption == 0 && !string.IsNullOrEmpty(Configuration!["CustomAudioUrl"])))
+        // CustomAzureStorage always uses CustomAudioUrl, Automatic uses it only when it is set, and
+        // InMemory uses CustomMediaPath; otherwise the service path is kept.
+        if (options!.MediaPathOption == MediaPathOptions.CustomAzureStorage ||
+            (options.MediaPathOption == MediaPathOptions.Automatic && !string.IsNullOrEmpty(Configuration!["CustomAudioUrl"])))
             audioPathBase = Configuration!["CustomAudioUrl"] ?? "";
-        else if (options!.MediaPathOption == 3) audioPathBase = options.CustomMediaPath ?? "";
+        else if (options!.MediaPathOption == MediaPathOptions.InMemory) audioPathBase = options.CustomMediaPath ?? "";
 
         // The trailing slash lets e.Path be appended directly, so "media" plus "a.mp3" gives
         // "media/a.mp3".
