@@ -40,9 +40,7 @@ namespace CalteZo.Katamars.Service
                 }
 
                 // Take(top) with top equal to 0 returns an empty list.
-                var b = await data.Take(top).ToListAsync();
-
-                return b;
+                return await data.Take(top).ToListAsync();
             }
         }
   
@@ -85,9 +83,7 @@ namespace CalteZo.Katamars.Service
                     data = data.Where(predicate);
                 }
 
-                var b = await data.Take(top).ToListAsync();
-
-                return b;
+                return await data.Take(top).ToListAsync();
                 
             }
         }
@@ -126,9 +122,7 @@ namespace CalteZo.Katamars.Service
                     data = data.Where(predicate);
                 }
 
-                var b = await data.Take(top).ToListAsync();
-
-                return b;
+                return await data.Take(top).ToListAsync();
             }
         }
 
@@ -188,9 +182,7 @@ namespace CalteZo.Katamars.Service
                     data = data.Where(predicate);
                 }
 
-                var b = await data.Take(top).ToListAsync();
-
-                return b;
+                return await data.Take(top).ToListAsync();
             }
         }
 
@@ -239,9 +231,7 @@ namespace CalteZo.Katamars.Service
                     data = data.Where(predicate);
                 }
 
-                var b = await data.Take(top).ToListAsync();
-
-                return b;
+                return await data.Take(top).ToListAsync();
             }
         }
 
@@ -253,9 +243,7 @@ namespace CalteZo.Katamars.Service
         {
             using (var context = new DictionariesDbContext())
             {
-                var description = await context.Theology.Where(t => t.Id == id).Select(t => t.Description).FirstOrDefaultAsync();
-
-                return description;
+                return await context.Theology.Where(t => t.Id == id).Select(t => t.Description).FirstOrDefaultAsync();
             }
         }
 
@@ -267,9 +255,7 @@ namespace CalteZo.Katamars.Service
         {
             using (var context = new DictionariesDbContext())
             {
-                var data = await context.QAs.Select(i => i).ToListAsync();
-
-                return data;
+                return await context.QAs.Select(i => i).ToListAsync();
             }
         }
     }

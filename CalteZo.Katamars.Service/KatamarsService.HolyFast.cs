@@ -28,13 +28,12 @@ public partial class KatamarsService
         {
             // This extra info row supplies the daily meeting text, the notes and the title used
             // further down.
-            var r = await GetReadingInfoAsync(data.Id, "Fast", "AR");
-            if (!string.IsNullOrEmpty(r.MeetingWithJesus))
+            var info = await GetReadingInfoAsync(data.Id, "Fast", "AR");
+            if (!string.IsNullOrEmpty(info.MeetingWithJesus))
             {
                 // Character code 10 is a line feed. Each one is turned into a break tag so the
                 // stored line breaks survive inside the paragraph.
-                var da = r.MeetingWithJesus.Replace(Convert.ToChar(10).ToString(), " <br/>");
-                readings.JesusDailyMeeting = $"""<p dir="rtl" style="font-family:'{arabicSettings.FontName}';color:{arabicSettings.Color};font-size:{arabicSettings.FontSize}pt;">{da}</p>""";
+                readings.JesusDailyMeeting = $"""<p dir="rtl" style="font-family:'{arabicSettings.FontName}';color:{arabicSettings.Color};font-size:{arabicSettings.FontSize}pt;">{info.MeetingWithJesus.Replace(Convert.ToChar(10).ToString(), " <br/>")}</p>""";
             }
             var readingInfo = await GetBibleReadingsAsync(data.LitergyApraksees, languageSettings, true);
             // Each liturgy section follows the same layout: an intro title with the book name
@@ -179,13 +178,11 @@ $"""<p dir="rtl" style="text-align:center;font-family:'{readingTitlesSettings.Fo
             // Info is reset to an empty string so that, when there are no notes, callers get ""
             // and not null.
             readings.Info = "";
-            if (!string.IsNullOrEmpty(r.Info))
+            if (!string.IsNullOrEmpty(info.Info))
             {
-                var n = r.Info;
-                var info = readings.Info;
-                readings.Info = info + $"""<div dir="rtl" style="color:{arabicSettings.Color}; font-family:'{arabicSettings.FontName}';font-size:{arabicSettings.FontSize}pt;">{n}</div>""";
+                readings.Info += $"""<div dir="rtl" style="color:{arabicSettings.Color}; font-family:'{arabicSettings.FontName}';font-size:{arabicSettings.FontSize}pt;">{info.Info}</div>""";
             }
-            readings.TitleText = r.Title;
+            readings.TitleText = info.Title;
             // Title keeps the wrapped HTML, and TitleText above holds the raw title.
             readings.Title = $"""<p dir="rtl" style="text-align:center;font-family:'{readingTitlesSettings.FontName}';color:{readingTitlesSettings.Color};font-size:{readingTitlesSettings.FontSize}pt;">{readings.TitleText}</p>""";
 
