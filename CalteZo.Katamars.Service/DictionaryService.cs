@@ -24,12 +24,12 @@ namespace CalteZo.Katamars.Service
 
                 if (!string.IsNullOrEmpty(filter))
                 {
-                    var normalizedFilter = BibleService.GetSimilarArabicWords(filter);
+                    var similarWords = BibleService.GetSimilarArabicWords(filter);
                     // The predicate starts from False so that each OR adds one alternative
                     // spelling. A row matches when Words contains any of the spellings returned by
                     // GetSimilarArabicWords.
                     var predicate = PredicateBuilder.False<Encyclopedia>();
-                    foreach (var w in normalizedFilter)
+                    foreach (var w in similarWords)
                     {
                         // The loop variable is captured per iteration in C#, so every spelling
                         // becomes its own condition. It is not true that only the last one is
@@ -74,9 +74,9 @@ namespace CalteZo.Katamars.Service
 
                 if (!string.IsNullOrEmpty(filter))
                 {
-                    var normalizedFilter = BibleService.GetSimilarArabicWords(filter);
+                    var similarWords = BibleService.GetSimilarArabicWords(filter);
                     var predicate = PredicateBuilder.False<Dictionary>();
-                    foreach (var w in normalizedFilter)
+                    foreach (var w in similarWords)
                     {
                         predicate = predicate.Or(t => t.Words.Contains(w));
                     }
@@ -113,9 +113,9 @@ namespace CalteZo.Katamars.Service
 
                 if (!string.IsNullOrEmpty(filter))
                 {
-                    var normalizedFilter = BibleService.GetSimilarArabicWords(filter);
+                    var similarWords = BibleService.GetSimilarArabicWords(filter);
                     var predicate = PredicateBuilder.False<BibleWord>();
-                    foreach (var w in normalizedFilter)
+                    foreach (var w in similarWords)
                     {
                         predicate = predicate.Or(t => t.Word.Contains(w));
                     }
@@ -130,10 +130,10 @@ namespace CalteZo.Katamars.Service
         {
             // Each settings lookup uses First and throws when its language or font section is
             // missing, so all five entries must be present in options.Languages.
-            var arabicDescriptionSettings = options.Languages.First(i => i.Language == Languages.Arabic);
+            var arabicSettings = options.Languages.First(i => i.Language == Languages.Arabic);
             // The word heading uses the DefaultHeader font section, not the Arabic language
             // settings. Those Arabic settings style the description paragraph further down.
-            var arabicSettings = options.Languages.First(i => i.FontSection == FontSections.DefaultHeader);
+            var headerSettings = options.Languages.First(i => i.FontSection == FontSections.DefaultHeader);
             var greekSettings = options.Languages.First(i => i.Language == Languages.Greek);
             var hebrewSettings = options.Languages.First(i => i.Language == Languages.Hebrew);
             var readingReferencesSettings = options.Languages.First(i => i.FontSection == FontSections.ReadingReferences);
@@ -149,17 +149,17 @@ namespace CalteZo.Katamars.Service
                 reading.BookSymbolEN = await context.Books.Where(b => b.BookId == reading.BookId).Select(b => b.BookName).FirstOrDefaultAsync();
 
 
-                var description = $"<p dir=\"rtl\" style=\"text-align:center;font-family:'{arabicSettings.FontName}';color:{arabicSettings.Color};font-size:{arabicSettings.FontSize}pt;\">{entity.Word}</p>" +
+                var description = $"<p dir=\"rtl\" style=\"text-align:center;font-family:'{headerSettings.FontName}';color:{headerSettings.Color};font-size:{headerSettings.FontSize}pt;\">{entity.Word}</p>" +
                     $"<p dir=\"rtl\" style=\"text-align:center;font-family:'{greekSettings.FontName}';color:{greekSettings.Color};font-size:{greekSettings.FontSize}pt;\">{entity.Greek}</p>" +
                     $"<p dir=\"rtl\" style=\"text-align:center;font-family:'{hebrewSettings.FontName}';color:{hebrewSettings.Color};font-size:{hebrewSettings.FontSize}pt;\">{entity.Hebrew}</p>" +
-                    $"<p dir=\"rtl\" style=\"text-align:center;font-family:'{arabicDescriptionSettings.FontName}';color:{arabicDescriptionSettings.Color};font-size:{arabicDescriptionSettings.FontSize}pt;\">{entity.Description}</p>";
+                    $"<p dir=\"rtl\" style=\"text-align:center;font-family:'{arabicSettings.FontName}';color:{arabicSettings.Color};font-size:{arabicSettings.FontSize}pt;\">{entity.Description}</p>";
 
                 // The three false flags are passed through unchanged to GetBibleReadingsAsync.
                 // RefText is shown centred as a reference line, and Text follows after it without
                 // any wrapper.
-                var refText = await BibleService.GetBibleReadingsAsync(reading, options.Languages, false, false, false);
+                var bibleReading = await BibleService.GetBibleReadingsAsync(reading, options.Languages, false, false, false);
 
-                description += $"<p dir=\"rtl\" style=\"text-align:center;font-family:'{readingReferencesSettings.FontName}';color:{readingReferencesSettings.Color};font-size:{readingReferencesSettings.FontSize}pt;\">{refText.RefText}</p>{refText.Text}";
+                description += $"<p dir=\"rtl\" style=\"text-align:center;font-family:'{readingReferencesSettings.FontName}';color:{readingReferencesSettings.Color};font-size:{readingReferencesSettings.FontSize}pt;\">{bibleReading.RefText}</p>{bibleReading.Text}";
 
                 return description;
             }
@@ -173,9 +173,9 @@ namespace CalteZo.Katamars.Service
 
                 if (!string.IsNullOrEmpty(filter))
                 {
-                    var normalizedFilter = BibleService.GetSimilarArabicWords(filter);
+                    var similarWords = BibleService.GetSimilarArabicWords(filter);
                     var predicate = PredicateBuilder.False<BibleHeader>();
-                    foreach (var w in normalizedFilter)
+                    foreach (var w in similarWords)
                     {
                         predicate = predicate.Or(t => t.Header.Contains(w));
                     }
@@ -206,9 +206,9 @@ namespace CalteZo.Katamars.Service
                 var description = $"<p dir=\"rtl\" style=\"text-align:center;font-family:'{headerSettings.FontName}';color:{headerSettings.Color};font-size:{headerSettings.FontSize}pt;\">{entity.Header}</p>" +
                     $"<p dir=\"rtl\" style=\"text-align:center;font-family:'{mainHeaderSettings.FontName}';color:{mainHeaderSettings.Color};font-size:{mainHeaderSettings.FontSize}pt;\">{entity.MainHeader}</p>";
 
-                var refText = await BibleService.GetBibleReadingsAsync(reading, options.Languages, false, false, false);
+                var bibleReading = await BibleService.GetBibleReadingsAsync(reading, options.Languages, false, false, false);
 
-                description += $"<p dir=\"rtl\" style=\"text-align:center;font-family:'{readingReferencesSettings.FontName}';color:{readingReferencesSettings.Color};font-size:{readingReferencesSettings.FontSize}pt;\">{refText.RefText}</p>{refText.Text}";
+                description += $"<p dir=\"rtl\" style=\"text-align:center;font-family:'{readingReferencesSettings.FontName}';color:{readingReferencesSettings.Color};font-size:{readingReferencesSettings.FontSize}pt;\">{bibleReading.RefText}</p>{bibleReading.Text}";
 
                 return description;
             }
@@ -222,9 +222,9 @@ namespace CalteZo.Katamars.Service
 
                 if (!string.IsNullOrEmpty(filter))
                 {
-                    var normalizedFilter = BibleService.GetSimilarArabicWords(filter);
+                    var similarWords = BibleService.GetSimilarArabicWords(filter);
                     var predicate = PredicateBuilder.False<Theology>();
-                    foreach (var w in normalizedFilter)
+                    foreach (var w in similarWords)
                     {
                         predicate = predicate.Or(t => t.Words.Contains(w));
                     }

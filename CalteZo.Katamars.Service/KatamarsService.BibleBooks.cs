@@ -27,11 +27,11 @@ public partial class KatamarsService
 
             if (!string.IsNullOrEmpty(filter))
             {
-                var b = BibleService.GetSimilarArabicWords(filter);
+                var similarWords = BibleService.GetSimilarArabicWords(filter);
                 // Starting from False means each OR adds one allowed spelling; the filter keeps a
                 // book only if its title contains at least one of the returned variants.
                 var predicate = PredicateBuilder.False<BibleBook>();
-                foreach (var key in b)
+                foreach (var key in similarWords)
                 {
                     predicate = predicate.Or(t => t.Title.Contains(key));
                 }

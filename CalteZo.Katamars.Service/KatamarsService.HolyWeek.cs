@@ -30,11 +30,11 @@ namespace CalteZo.Katamars.Service
                 {
                     // Only the Arabic detail row is used. If a reading has none, the null result
                     // makes the next line throw.
-                    var holyWeekDayEvent = await ctx.HolyWeekReadingDetails.Where(d => d.HolyWeekReadingId == r.Id && d.Langauge == "AR").FirstOrDefaultAsync();
-                    HolyWeekDayEvent dayEvent = new HolyWeekDayEvent { Id = r.Id, Title = holyWeekDayEvent.Title, SubTitle = holyWeekDayEvent.SubTitle };
+                    var readingDetail = await ctx.HolyWeekReadingDetails.Where(d => d.HolyWeekReadingId == r.Id && d.Langauge == "AR").FirstOrDefaultAsync();
+                    HolyWeekDayEvent dayEvent = new HolyWeekDayEvent { Id = r.Id, Title = readingDetail.Title, SubTitle = readingDetail.SubTitle };
                     // The subtitle is compared before it is wrapped in brackets below, so the
                     // match sees the raw stored text.
-                    if(holyWeekDayEvent.SubTitle == "الطرح")
+                    if(readingDetail.SubTitle == "الطرح")
                     {
                         dayEvent.ShowDelimiter = true;
                     }
@@ -44,7 +44,7 @@ namespace CalteZo.Katamars.Service
                         // subtitle shows unwrapped.
                         dayEvent.SubTitle = $"({dayEvent.SubTitle})";
                     }
-                    var description = holyWeekDayEvent.Description;
+                    var description = readingDetail.Description;
                     if (!string.IsNullOrEmpty(description))
                     {
                         // Line feeds become HTML line breaks, so "a\nb" becomes "a <br/>b".
