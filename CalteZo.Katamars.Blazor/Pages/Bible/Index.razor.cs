@@ -177,10 +177,10 @@ namespace CalteZo.Katamars.Blazor.Pages.Bible
                 {
                     if (request.BookId > 0)
                     {
-                        var book = options.Languages.FirstOrDefault(i => i.Language == Languages.Arabic);
+                        var arabicSettings = options.Languages.FirstOrDefault(i => i.Language == Languages.Arabic);
                         chapterHtml = chapter.Intro ?? "";
                         chapterHtml = chapterHtml.Replace($"{Convert.ToChar(10)}", " <br/>");
-                        chapterHtml = "<div dir=\"rtl\" style=\"color:" + book.Color + "; font-family:'" + book.FontName + "';font-size:" + book.FontSize + "pt;\">" + chapterHtml + "</div>";
+                        chapterHtml = "<div dir=\"rtl\" style=\"color:" + arabicSettings.Color + "; font-family:'" + arabicSettings.FontName + "';font-size:" + arabicSettings.FontSize + "pt;\">" + chapterHtml + "</div>";
                     }
                 }
                 else

@@ -371,9 +371,9 @@ namespace CalteZo.Katamars.Blazor.Pages.Katamars
         /// returns stay in step. If the service throws, view is already changed but list keeps the
         /// old results.
         /// </summary>
-        protected async Task SearchAsync(ScheduleViews e)
+        protected async Task SearchAsync(ScheduleViews scheduleView)
         {
-            view = e;
+            view = scheduleView;
             list = await Service.GetEventsAndReadingsAsync(selectedDate, view, options.Languages);
         }
         /// <summary>

@@ -52,7 +52,7 @@ public partial class Audios
             audioPathBase = Configuration!["CustomAudioUrl"] ?? "";
         else if (options!.MediaPathOption == MediaPathOptions.InMemory) audioPathBase = options.CustomMediaPath ?? "";
 
-        // The trailing slash lets e.Path be appended directly, so "media" plus "a.mp3" gives
+        // The trailing slash lets audio.Path be appended directly, so "media" plus "a.mp3" gives
         // "media/a.mp3".
         if (!audioPathBase.EndsWith("/")) audioPathBase += "/";
 
@@ -72,10 +72,10 @@ public partial class Audios
             categories.First(i => i.Id == categoryId).TypeId);
     }
 
-    protected async Task PlayAudioFileAsync(Audio e)
+    protected async Task PlayAudioFileAsync(Audio audio)
     {
-        selectedItem = e;
-        var path = audioPathBase + e.Path;
+        selectedItem = audio;
+        var path = audioPathBase + audio.Path;
         // These ids must match the audio and source elements in Audios.razor.
         await js.InvokeVoidAsync("katamars.playAudioFile", "playerMedia1", "playerSourceMedia1", path, "true");
     }

@@ -31,22 +31,22 @@ namespace CalteZo.Katamars.Blazor.Pages.Media
             }
         }
 
-        protected async Task SelectCategoryAsync(int e)
+        protected async Task SelectCategoryAsync(int id)
         {
             // Cleared before the await so the previous category's item is not shown while loading,
             // and it stays empty when the category has no maps.
             selectedItem = new FlashMap();
-            categoryId = e;
-            subList = await Service!.GetFlashMapsAsync(e);
+            categoryId = id;
+            subList = await Service!.GetFlashMapsAsync(id);
             if (subList.Any())
             {
                 selectedItem = subList.First();
             }
         }
 
-        protected void SelectItem(FlashMap e)
+        protected void SelectItem(FlashMap item)
         {
-            selectedItem = e;
+            selectedItem = item;
         }
     }
 }

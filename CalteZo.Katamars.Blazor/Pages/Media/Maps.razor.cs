@@ -31,22 +31,22 @@ namespace CalteZo.Katamars.Blazor.Pages.Media
             }
         }
 
-        protected async Task SelectCategoryAsync(int e)
+        protected async Task SelectCategoryAsync(int id)
         {
             // Cleared before the await so the previous category's map is not shown while loading,
             // and it stays empty when the category has none.
             selectedItem = new Map();
-            categoryId = e;
-            subList = await Service!.GetMapsAsync(e);
+            categoryId = id;
+            subList = await Service!.GetMapsAsync(id);
             if (subList.Any())
             {
                 selectedItem = subList.First();
             }
         }
 
-        protected void SelectItem(Map e)
+        protected void SelectItem(Map item)
         {
-            selectedItem = e;
+            selectedItem = item;
         }
     }
 }

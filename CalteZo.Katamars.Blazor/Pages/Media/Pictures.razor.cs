@@ -39,23 +39,23 @@ namespace CalteZo.Katamars.Blazor.Pages.Media
             }
         }
 
-        protected async Task SelectCategoryAsync(int e)
+        protected async Task SelectCategoryAsync(int id)
         {
             // Reset before the await so the large image and highlight don't keep showing the
             // previous category's picture while the new list loads; it stays empty if the category
             // has no pictures.
             selectedItem = new();
-            categoryId = e;
-            subList = await Service.GetPicturesAsync(e);
+            categoryId = id;
+            subList = await Service.GetPicturesAsync(id);
             if (subList.Any())
             {
                 selectedItem = subList.First();
             }
         }
 
-        protected void SelectItem(Picture e)
+        protected void SelectItem(Picture item)
         {
-            selectedItem = e;
+            selectedItem = item;
         }
     }
 }
