@@ -312,7 +312,6 @@ namespace CalteZo.Katamars.Blazor.Pages.Bible
         {
             StringBuilder sb = new StringBuilder();
             var languageSetting = options.Languages.FirstOrDefault(i => i.FontSection == FontSections.BibleTitle);
-            var verseSetting = options.Languages.FirstOrDefault(i => i.FontSection == FontSections.VerseNo);
             // Section headings are skipped in continuous mode. A heading is placed before the
             // verse its range starts at.
             if (options.IsTitleVisible && !options.IsContinues)
