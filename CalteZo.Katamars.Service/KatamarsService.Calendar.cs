@@ -324,7 +324,7 @@ public partial class KatamarsService
     /// <summary>
     /// A verse of the Psalms in the column that the language names.
     /// </summary>
-    private async Task<Verse> GetPslamVerseByLanguageAsync(int chapterNo, int verseNo, string language)
+    private async Task<Verse> GetPsalmVerseByLanguageAsync(int chapterNo, int verseNo, string language)
     {
         _ = Enum.TryParse(language, out FontSections fontSections);
         using var context = new BibleDbContext();

@@ -247,7 +247,7 @@ namespace CalteZo.Katamars.Service
                             // is still made with 0. Spaces around the commas are passed to
                             // int.TryParse as they are.
                             int.TryParse(sVerseNo, out int verseNo);
-                            var verse = await GetPslamVerseByLanguageAsync(item.PsalmChapterNo1.Value, verseNo, language);
+                            var verse = await GetPsalmVerseByLanguageAsync(item.PsalmChapterNo1.Value, verseNo, language);
                             holyWeekEvent.Psalm.Verses.Add(verse);
                         }
                     }
@@ -260,7 +260,7 @@ namespace CalteZo.Katamars.Service
                         foreach (var sVerseNo in verses)
                         {
                             int.TryParse(sVerseNo, out int verseNo);
-                            var verse = await GetPslamVerseByLanguageAsync(item.PsalmChapterNo2.Value, verseNo, language);
+                            var verse = await GetPsalmVerseByLanguageAsync(item.PsalmChapterNo2.Value, verseNo, language);
                             holyWeekEvent.Psalm.Verses.Add(verse);
                         }
                     }
@@ -271,7 +271,7 @@ namespace CalteZo.Katamars.Service
                         foreach (var sVerseNo in verses)
                         {
                             int.TryParse(sVerseNo, out int verseNo);
-                            var verse = await GetPslamVerseByLanguageAsync(item.PsalmChapterNo3.Value, verseNo, language);
+                            var verse = await GetPsalmVerseByLanguageAsync(item.PsalmChapterNo3.Value, verseNo, language);
                             holyWeekEvent.Psalm.Verses.Add(verse);
                         }
                     }

@@ -303,7 +303,7 @@ public partial class KatamarsService
 			{
 				// A list entry that does not parse as a number is fetched as verse 0.
 				_ = int.TryParse(item, out int v);
-				output.Verses.Add(await GetPslamVerseByLanguageAsync(readings.ChapterNo1, v, language));
+				output.Verses.Add(await GetPsalmVerseByLanguageAsync(readings.ChapterNo1, v, language));
 			}
 		}
 		if (readings.ChapterNo2 > 0 && !string.IsNullOrEmpty(readings.Verses2))
@@ -312,7 +312,7 @@ public partial class KatamarsService
 			foreach (var item in verses2)
 			{
 				_ = int.TryParse(item, out int v);
-				output.Verses.Add(await GetPslamVerseByLanguageAsync(readings.ChapterNo2, v, language));
+				output.Verses.Add(await GetPsalmVerseByLanguageAsync(readings.ChapterNo2, v, language));
 			}
 		}
 		if (readings.ChapterNo3 > 0 && !string.IsNullOrEmpty(readings.Verses3))
@@ -321,7 +321,7 @@ public partial class KatamarsService
 			foreach (var item in verses3)
 			{
 				_ = int.TryParse(item, out int v);
-				output.Verses.Add(await GetPslamVerseByLanguageAsync(readings.ChapterNo3, v, language));
+				output.Verses.Add(await GetPsalmVerseByLanguageAsync(readings.ChapterNo3, v, language));
 			}
 		}
 		var ps = await GetResourceAsync("Ps", language);

@@ -235,7 +235,7 @@ namespace CalteZo.Katamars.Blazor.Pages.Bible
             explainHtml = "<p dir=\"rtl\" style=\"text-align:center;font-family:'" + arabicSettings.FontName + "';color:" + arabicSettings.Color + ";font-size:" + arabicSettings.FontSize + "pt;\">" + explainHtml + "</p>";
         }
 
-        protected async Task TestementChangedAsync()
+        protected async Task TestamentChangedAsync()
         {
             // Selects the first book of the chosen testament and shows its introduction, chapter
             // 0.
